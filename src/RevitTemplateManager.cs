@@ -1,5 +1,6 @@
 using ATF.Revit.DataExchange;
 using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
 using System.IO;
 
 namespace InventorToRFA
@@ -67,14 +68,14 @@ namespace InventorToRFA
 
     private static string GetDisplayUnitStringForFamilyTemplate(DisplayUnit invDisplayUnit, LanguageType languageType)
     {
-      if (languageType != LanguageType.English_USA || DisplayUnit.Imperial != invDisplayUnit)
+      if (languageType != LanguageType.English_USA || DisplayUnit.IMPERIAL != invDisplayUnit)
         return "Metric";
       return "Imperial";
     }
 
     private static string GetDisplayUnitStringForProjectTemplate(DisplayUnit invDisplayUnit, LanguageType languageType)
     {
-      if (languageType != LanguageType.English_USA || DisplayUnit.Imperial != invDisplayUnit)
+      if (languageType != LanguageType.English_USA || DisplayUnit.IMPERIAL != invDisplayUnit)
         return "M";
       return "I";
     }

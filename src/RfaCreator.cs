@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
+using ATF.Revit.DataExchange;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;

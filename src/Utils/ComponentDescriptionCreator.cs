@@ -191,7 +191,7 @@ namespace InventorToRFA.Utils
                                 
                                 // The value goes in as display text, parsed with the document's
                                 // unit settings, rather than as a raw number.
-                                familyMgr.SetValueString(familyParameter, d.ToString());
+                                familyMgr.SetValueString(familyParameter, d.Value.ToString());
                                 break;
                             case ModelPropertyDateTime dt:
                                 if (familyParameter == null)

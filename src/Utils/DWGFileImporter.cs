@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.UI;
-using InventorToRFA.Interface;
 
 namespace InventorToRFA.Utils
 {

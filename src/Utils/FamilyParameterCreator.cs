@@ -1,9 +1,7 @@
 using System;
 using System.Globalization;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.UI;
-using InventorToRFA.Interface;
-using static InventorToRFA.Units.RevitUnitsUtils;
+using static InventorToRFA.Utils.RevitUnitsUtils;
 
 namespace InventorToRFA.Utils
 {

@@ -2,6 +2,8 @@ using Autodesk.Revit.DB;
 
 namespace InventorToRFA.Utils
 {
+    using Parameter = Autodesk.Revit.DB.Parameter;
+
     /// <summary>
     /// Provides interface to set and associate parameters.
     /// </summary>

@@ -1,6 +1,4 @@
 using Autodesk.Revit.DB;
-using Autodesk.Revit.UI;
-using InventorToRFA.Interface;
 using ApplicationException = Autodesk.Revit.Exceptions.ApplicationException;
 using Transform = Autodesk.Revit.DB.Transform;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.UI;
 
 namespace InventorToRFA.Utils
 {

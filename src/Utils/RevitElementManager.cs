@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
-using InventorToRFA.Interface;
 
 namespace InventorToRFA.Utils
 {

@@ -37,6 +37,16 @@ namespace InventorToRFA.Utils
 
         #region Methods
 
+        public T GetElement<T>(ElementId elementId) where T : Element
+        {
+            return Document.GetElement(elementId) as T;
+        }
+
+        public T GetElement<T>(Reference elementRef) where T : Element
+        {
+            return Document.GetElement(elementRef) as T;
+        }
+
         public void SetElementInvisible(CombinableElement combineElement)
         {
             using var revitTransaction = new RevitTransaction(Document, "Set Invisible");

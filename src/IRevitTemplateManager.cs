@@ -1,0 +1,9 @@
+namespace ATF.Revit.DataExchange
+{
+  public interface IRevitTemplateManager
+  {
+    string GetRevitFamilyTemplate(RevitFamilyTemplateType templateType);
+
+    string GetRevitProjectTemplate();
+  }
+}

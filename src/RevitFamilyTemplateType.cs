@@ -1,0 +1,8 @@
+namespace ATF.Revit.DataExchange
+{
+  public enum RevitFamilyTemplateType
+  {
+    GenericModel,
+    GenericModelAdaptive
+  }
+}
