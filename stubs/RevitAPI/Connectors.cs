@@ -37,17 +37,17 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public class ConnectorElement : Element
     {
-        public Domain Domain { get; private set; }
+        internal Domain Domain { get; private set; }
 
-        public string SystemType { get; private set; }
+        internal string SystemType { get; private set; }
 
-        public ConnectorProfileType Shape { get; private set; }
+        internal ConnectorProfileType Shape { get; private set; }
 
         public Transform CoordinateSystem { get; internal set; }
 
         public XYZ Origin => CoordinateSystem.Origin;
 
-        public ConnectorElement LinkedConnector { get; private set; }
+        internal ConnectorElement LinkedConnector { get; private set; }
 
         public void SetLinkedConnectorElement(ConnectorElement otherConnector)
         {

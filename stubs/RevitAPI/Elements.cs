@@ -264,8 +264,6 @@ namespace Autodesk.Revit.DB
         }
 
         public BuiltInCategory BuiltInCategory { get; }
-
-        public string Name => BuiltInCategory.ToString();
     }
 
     public class Categories

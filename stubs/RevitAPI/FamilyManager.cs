@@ -112,13 +112,13 @@ namespace Autodesk.Revit.DB
 
         internal List<Parameter> AssociatedParameters { get; } = new List<Parameter>();
 
-        public bool IsInstance { get; }
+        internal bool IsInstance { get; }
 
         public StorageType StorageType => Spec.StorageType;
 
-        public string Formula { get; internal set; }
+        internal string Formula { get; set; }
 
-        public bool IsLocked { get; internal set; }
+        internal bool IsLocked { get; set; }
 
         internal string Describe()
         {

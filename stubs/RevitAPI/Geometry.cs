@@ -193,13 +193,9 @@ namespace Autodesk.Revit.DB
     {
         public XYZ Center { get; private set; }
 
-        public double Radius { get; private set; }
-
-        public XYZ Normal { get; private set; }
-
         public static Arc Create(Plane plane, double radius, double startAngle, double endAngle)
         {
-            return new Arc { Center = plane.Origin, Radius = radius, Normal = plane.Normal };
+            return new Arc { Center = plane.Origin };
         }
 
         public static Arc Create(XYZ end0, XYZ end1, XYZ pointOnArc)
