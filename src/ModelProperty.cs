@@ -56,6 +56,8 @@ namespace InventorToRFA
           return ModelPropertyParameter.Create(groupName, name, parameter);
         case string stringValue:
           return ModelPropertyString.Create(groupName, name, stringValue);
+        case DateTime dateTimeValue:
+          return ModelPropertyDateTime.Create(groupName, name, dateTimeValue);
         default:
           return null;
       }

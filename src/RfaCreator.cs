@@ -146,8 +146,10 @@ namespace InventorToRFA
                     exportOptions.FileVersion = ver;
 
                     // Export takes a directory and a bare file name, so the output path is split
-                    // into those two parts.
+                    // into those two parts. Export reports a failure by returning false.
                     var result = tmpRvt.Export(fileDir, fileName, exportOptions);
+                    if (!result)
+                        throw new System.ApplicationException(String.Format("IFC export failed: {0}", targetIfcFileName));
 
                     trans.Commit();
                 }
@@ -175,33 +177,42 @@ namespace InventorToRFA
 
             string projectTemplate = templateManager.GetRevitProjectTemplate();
             Document rvtDocument = m_application.NewProjectDocument(projectTemplate);
-            // LoadFamily returns the Family element in the project, and its symbol ids are
-            // resolved through the project document below.
-            var family = sourceDocument.LoadFamily(rvtDocument);
-            if (family == null)
-                throw new ApplicationException("Failed to load family into project.");
-
-            using (var trans = new RevitTransaction(rvtDocument, "New family instance"))
+            try
             {
-                double offset = 0;
-                double x = 0;
-                double y = 0;
+                // LoadFamily returns the Family element in the project, and its symbol ids are
+                // resolved through the project document below.
+                var family = sourceDocument.LoadFamily(rvtDocument);
+                if (family == null)
+                    throw new ApplicationException("Failed to load family into project.");
 
-                var famSymbols = family.GetFamilySymbolIds();
-                foreach (var symbolId in famSymbols) //place all the family types in the rvt
+                using (var trans = new RevitTransaction(rvtDocument, "New family instance"))
                 {
+                    double offset = 0;
+                    double x = 0;
+                    double y = 0;
+
+                    var famSymbols = family.GetFamilySymbolIds();
+                    foreach (var symbolId in famSymbols) //place all the family types in the rvt
+                    {
                     
-                    var famType = (family.Document.GetElement(symbolId) as FamilySymbol);
-                    // A family type must be active before NewFamilyInstance can place it, so each
-                    // type is activated first.
-                    famType.Activate();
-                    // Only the first coordinate grows, by 10 internal units per type. Three types
-                    // therefore land at X = 0, 10 and 20, with Y and Z at 0.
-                    XYZ origin = new XYZ(offset, x, y);
-                    rvtDocument.Create.NewFamilyInstance(origin, famType, StructuralType.NonStructural);
-                    offset = offset + 10;
+                        var famType = (family.Document.GetElement(symbolId) as FamilySymbol);
+                        // A family type must be active before NewFamilyInstance can place it, so each
+                        // type is activated first.
+                        famType.Activate();
+                        // Only the first coordinate grows, by 10 internal units per type. Three types
+                        // therefore land at X = 0, 10 and 20, with Y and Z at 0.
+                        XYZ origin = new XYZ(offset, x, y);
+                        rvtDocument.Create.NewFamilyInstance(origin, famType, StructuralType.NonStructural);
+                        offset = offset + 10;
+                    }
+                    trans.Commit();
                 }
-                trans.Commit();
+            }
+            catch
+            {
+                // A project that could not be built is closed unsaved before the error goes on.
+                rvtDocument.Close(false);
+                throw;
             }
             return rvtDocument;
         }

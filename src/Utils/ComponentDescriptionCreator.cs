@@ -173,12 +173,15 @@ namespace InventorToRFA.Utils
                                                                                false);
 
                                 // A matched built-in parameter may store something other than a
-                                // number, so the integer is written only to Integer or Double
-                                // storage and is skipped otherwise.
-                                if (familyParameter.StorageType == StorageType.Integer
-                                    || familyParameter.StorageType == StorageType.Double)
+                                // number, so the integer is written only to Integer storage, or as
+                                // a double to Double storage, and is skipped otherwise.
+                                if (familyParameter.StorageType == StorageType.Integer)
                                 {
                                     familyMgr.Set(familyParameter, i.Value);
+                                }
+                                else if (familyParameter.StorageType == StorageType.Double)
+                                {
+                                    familyMgr.Set(familyParameter, (double)i.Value);
                                 }
                                 
                                 break;

@@ -460,6 +460,10 @@ namespace InventorToRFA.Utils
                 }
                 return revitDuctConnector;
             }
+            catch (TransactionFailException e)
+            {
+                throw new ConnectorCreatorException("Failed to create DuctConnector.", e, ErrorDefinitions.ErrorCode.ErrorCreateConnector);
+            }
             catch (Autodesk.Revit.Exceptions.ApplicationException e)
             {
                 throw new ConnectorCreatorException("Failed to create DuctConnector.", e, ErrorDefinitions.ErrorCode.ErrorCreateConnector);

@@ -265,7 +265,14 @@ namespace Autodesk.Revit.DB
         {
             var lines = Listing();
             lines.Insert(0, "IFC version: " + options.FileVersion);
-            File.WriteAllLines(Path.Combine(folder, name), lines);
+            try
+            {
+                File.WriteAllLines(Path.Combine(folder, name), lines);
+            }
+            catch (IOException)
+            {
+                return false;
+            }
             return true;
         }
 

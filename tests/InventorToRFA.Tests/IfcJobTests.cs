@@ -44,6 +44,16 @@ namespace InventorToRFA.Tests
     }
 
     [Fact]
+    public void A_failed_export_is_reported()
+    {
+      string output = Path.Combine(Host.NewFolder(), "missing", "part.ifc");
+
+      var error = Assert.Throws<ApplicationException>(() => Host.CreateRFA(output, Path.Combine(Host.Sample, "ifc.xml")));
+
+      Assert.Equal("IFC export failed: " + output, error.Message);
+    }
+
+    [Fact]
     public void The_IFC2x3_setting_exports_IFC2x3CV2()
     {
       string[] lines = Host.Run(Ifc(DerivedSubstituteIFCExportSettings.IFCFileVersion.IFC2x3), "part.ifc");

@@ -47,13 +47,13 @@ namespace InventorToRFA.Tests
     }
 
     [Fact]
-    public void ModelProperty_Create_takes_decimals_and_parameters_and_gives_null_for_other_types()
+    public void ModelProperty_Create_takes_decimals_parameters_and_dates_and_gives_null_for_other_types()
     {
       var parameter = new Parameter { Name = "Width" };
 
       Assert.Equal(1.5m, Assert.IsType<ModelPropertyDecimal>(ModelProperty.Create("g", "n", 1.5m)).Value);
       Assert.Same(parameter, Assert.IsType<ModelPropertyParameter>(ModelProperty.Create("g", "n", parameter)).Value);
-      Assert.Null(ModelProperty.Create("g", "n", DateTime.Now));
+      Assert.Equal(new DateTime(2026, 3, 1), Assert.IsType<ModelPropertyDateTime>(ModelProperty.Create("g", "n", new DateTime(2026, 3, 1))).Value);
       Assert.Null(ModelProperty.Create("g", "n", 1.5f));
     }
 
