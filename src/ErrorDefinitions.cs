@@ -13,19 +13,19 @@ namespace InventorToRFA
 
     public static Status GetStatus(ErrorCode errorCode)
     {
-      if ((int)ErrorCode.ErrorBegin < (int)errorCode
-        && (int)errorCode < (int)ErrorCode.ErrorEnd)
+      if (ErrorCode.ErrorBegin < errorCode
+        && errorCode < ErrorCode.ErrorEnd)
         return Status.Error;
 
-      if ((int)ErrorCode.WarningBegin < (int)errorCode 
-        && (int)errorCode < (int)ErrorCode.WarningEnd)
+      if (ErrorCode.WarningBegin < errorCode 
+        && errorCode < ErrorCode.WarningEnd)
         return Status.Warning;
 
       if (ErrorCode.Ok == errorCode)
         return Status.Ok;
 
-      if ((int)ErrorCode.InformationBegin < (int)errorCode
-        && (int)errorCode < (int)ErrorCode.InformationEnd)
+      if (ErrorCode.InformationBegin < errorCode
+        && errorCode < ErrorCode.InformationEnd)
         return Status.Information;
 
       return Status.Unknown;

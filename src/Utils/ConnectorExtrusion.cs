@@ -22,14 +22,14 @@ namespace InventorToRFA.Utils
             size = size > 0 ? Math.Min(size, MaxSize) : MaxSize;
 
 
-            Autodesk.Revit.DB.XYZ serverDirection = transform.OfVector(direction);
-            serverDirection = serverDirection.Normalize();
+            Autodesk.Revit.DB.XYZ transformedDirection = transform.OfVector(direction);
+            transformedDirection = transformedDirection.Normalize();
 
-            Autodesk.Revit.DB.XYZ serverPoint = transform.OfPoint(point);
+            Autodesk.Revit.DB.XYZ transformedPoint = transform.OfPoint(point);
 
-            Autodesk.Revit.DB.Extrusion solid = CreateCylinder(size, -ExtrusionHeight, serverDirection, serverPoint);
+            Autodesk.Revit.DB.Extrusion solid = CreateCylinder(size, -ExtrusionHeight, transformedDirection, transformedPoint);
 
-            return FindBestFace(solid, serverDirection);
+            return FindBestFace(solid, transformedDirection);
         }
 
         private Autodesk.Revit.DB.Face FindBestFace(Autodesk.Revit.DB.Extrusion solid, Autodesk.Revit.DB.XYZ normal)
@@ -56,7 +56,7 @@ namespace InventorToRFA.Utils
                     Autodesk.Revit.DB.XYZ faceNormal = RevitAPIWrapper.NormalOfPlanarFace(planeFace);
                     if (faceNormal.AngleTo(normal) < 1e-6)
                     {
-                        planarFaces.Add(face as Autodesk.Revit.DB.PlanarFace);
+                        planarFaces.Add(planeFace);
                     }
                 }
             }

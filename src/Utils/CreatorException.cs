@@ -4,7 +4,7 @@ namespace InventorToRFA.Utils{
     abstract class CreatorException: System.ApplicationException
     {
         protected CreatorException(string message)
-            : this(message, (Exception)null)
+            : this(message, null)
         {}
 
         protected CreatorException(string message, Exception innerException) : this(message, innerException,
