@@ -196,13 +196,11 @@ namespace InventorToRFA
           double scale = 1.0 / work._entry[row, col];
           for (int column = col + 1; column <= 3; ++column)
           {
-            ref double cell = ref work._entry[row, column];
-            cell = cell * scale;
+            work._entry[row, column] *= scale;
           }
           for (int column = 0; column <= 3; ++column)
           {
-            ref double cell = ref matrix._entry[row, column];
-            cell = cell * scale;
+            matrix._entry[row, column] *= scale;
           }
           for (int otherRow = 0; otherRow <= 3; ++otherRow)
           {
@@ -210,13 +208,11 @@ namespace InventorToRFA
             {
               for (int column = col + 1; column <= 3; ++column)
               {
-                ref double cell = ref work._entry[otherRow, column];
-                cell -= work._entry[otherRow, col] * work._entry[row, column];
+                work._entry[otherRow, column] -= work._entry[otherRow, col] * work._entry[row, column];
               }
               for (int column = 0; column <= 3; ++column)
               {
-                ref double cell = ref matrix._entry[otherRow, column];
-                cell -= work._entry[otherRow, col] * matrix._entry[row, column];
+                matrix._entry[otherRow, column] -= work._entry[otherRow, col] * matrix._entry[row, column];
               }
             }
           }
@@ -264,10 +260,9 @@ namespace InventorToRFA
     }
     public Matrix SetCoordinateSystem(Point origin, Vector xAxis, Vector yAxis, Vector zAxis)
     {
-      Matrix copy = new Matrix(this);
-      copy._entry[3, 3] = 1.0;
-      copy._entry[3, 0] = copy._entry[3, 1] = copy._entry[3, 2] = 0.0;
-      Matrix result = copy;
+      Matrix result = new Matrix(this);
+      result._entry[3, 3] = 1.0;
+      result._entry[3, 0] = result._entry[3, 1] = result._entry[3, 2] = 0.0;
       result._entry[0, 0] = xAxis.X;
       result._entry[1, 0] = xAxis.Y;
       result._entry[2, 0] = xAxis.Z;

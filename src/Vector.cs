@@ -190,21 +190,20 @@ namespace InventorToRFA
             // fixed, and the remainder perpendicular to the axis. The remainder is rotated in its
             // plane using the axis × remainder direction, and the projection is added back.
             var unitAxis = axis.Normalize();
-            Vector vIndependentAxis = unitAxis.ScaleBy(unitAxis.DotProduct(this));
-            Vector vParallelAxis = this.Minus(vIndependentAxis);
-            Vector vParallelAxisn2 = unitAxis.CrossProduct(vParallelAxis);
+            Vector vProjection = unitAxis.ScaleBy(unitAxis.DotProduct(this));
+            Vector vPerpendicular = this.Minus(vProjection);
+            Vector vPerpendicularTurned = unitAxis.CrossProduct(vPerpendicular);
             // For (1,0,0) about axis (0,0,1) by π/2, the projection is 0, the remainder is (1,0,0)
             // and the cross term is (0,1,0). The result is (0,1,0), so a positive angle turns
             // counter-clockwise when looking down the axis.
-            Vector vRotParallelAxis = vParallelAxis.ScaleBy(Math.Cos(angle)).Add(vParallelAxisn2.ScaleBy(Math.Sin(angle)));
-            Vector vRotVector = vRotParallelAxis.Add(vIndependentAxis);
-            return vRotVector;
+            Vector vRotPerpendicular = vPerpendicular.ScaleBy(Math.Cos(angle)).Add(vPerpendicularTurned.ScaleBy(Math.Sin(angle)));
+            return vRotPerpendicular.Add(vProjection);
         }
 
         /// <summary>
         /// Transform a vector by a matrix.
         /// </summary>
-        /// <param name="leftSide">The left side of multiplaction for the vector, cannot be null.</param>
+        /// <param name="leftSide">The left side of multiplication for the vector, cannot be null.</param>
         /// <returns>The transformed vector.</returns>
         public Vector TransformBy(Matrix leftSide)
         {
@@ -229,8 +228,7 @@ namespace InventorToRFA
         {
             // string.Format uses the current culture, so in a culture with "," as decimal
             // separator the text reads "Vector(0,5, 1, 0)".
-            var str = string.Format("Vector({0}, {1}, {2})", X, Y, Z);
-            return str;
+            return string.Format("Vector({0}, {1}, {2})", X, Y, Z);
         }
     }
 
@@ -258,7 +256,7 @@ namespace InventorToRFA
         /// <summary>
         /// Transform the vector by a matrix.
         /// </summary>
-        /// <param name="leftSide">The left side of multiplaction for the vector, cannot be null.</param>
+        /// <param name="leftSide">The left side of multiplication for the vector, cannot be null.</param>
         /// <returns>The transformed vector.</returns>
         public Vector TransformBy(Matrix leftSide)
         {
