@@ -91,7 +91,7 @@ namespace InventorToRFA
     {
       string displayUnitString = GetDisplayUnitStringForFamilyTemplate(invDisplayUnit, preferredLanguage);
       string languageCodeString = GetRevitLanguageCode(preferredLanguage);
-      string familyTemplateFileName = displayUnitString + "_" + familyTemplateFileNameBody + "-" + languageCodeString + ".rft";
+      string familyTemplateFileName = displayUnitString + "_" + familyTemplateFileNameBody + "-" + languageCodeString + "." + FamilyTemplateFileNameExt;
       return Path.Combine(application.FamilyTemplatePath, familyTemplateFileName);
     }
 
@@ -104,7 +104,7 @@ namespace InventorToRFA
       string displayUnitString = GetDisplayUnitStringForProjectTemplate(invDisplayUnit, preferredLanguage);
       string languageCodeString = GetRevitLanguageCode(preferredLanguage);
 
-      string projectTemplateFileName = projectTemplateFileNameBody + "_" + displayUnitString + "_" + languageCodeString + ".rte";
+      string projectTemplateFileName = projectTemplateFileNameBody + "_" + displayUnitString + "_" + languageCodeString + "." + ProjectTemplateFileNameExt;
       return Path.Combine(baseFolderPath, projectTemplateFileName);
     }
 

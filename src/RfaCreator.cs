@@ -102,7 +102,7 @@ namespace InventorToRFA
             if (settings == null)
                 throw new ApplicationException("Wrong export settings.");
 
-            //create substitue settings
+            //create substitute settings
             var rfaSettings = new DerivedSubstituteRFAExportSettings()
             {
                 Data = exportSettings.Data,
@@ -188,20 +188,20 @@ namespace InventorToRFA
                 using (var trans = new RevitTransaction(rvtDocument, "New family instance"))
                 {
                     double offset = 0;
-                    double x = 0;
                     double y = 0;
+                    double z = 0;
 
                     var famSymbols = family.GetFamilySymbolIds();
                     foreach (var symbolId in famSymbols) //place all the family types in the rvt
                     {
                     
-                        var famType = (family.Document.GetElement(symbolId) as FamilySymbol);
+                        var famType = family.Document.GetElement(symbolId) as FamilySymbol;
                         // A family type must be active before NewFamilyInstance can place it, so each
                         // type is activated first.
                         famType.Activate();
                         // Only the first coordinate grows, by 10 internal units per type. Three types
                         // therefore land at X = 0, 10 and 20, with Y and Z at 0.
-                        XYZ origin = new XYZ(offset, x, y);
+                        XYZ origin = new XYZ(offset, y, z);
                         rvtDocument.Create.NewFamilyInstance(origin, famType, StructuralType.NonStructural);
                         offset = offset + 10;
                     }

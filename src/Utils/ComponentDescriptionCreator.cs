@@ -99,23 +99,23 @@ namespace InventorToRFA.Utils
             //Make user parameters for whatever was found in the omniclass document
             var modelProperties = bimComponentDescription.ModelProperties;
 
-            foreach (var modelPropertyText in modelProperties)
+            foreach (var modelPropertyWithName in modelProperties)
             {
                 try
                 {
                     // Convert Inventor iProperty group to Revit parameter group.
-                    ForgeTypeId revitGroup = BIMCategoryToRevitCategory(modelPropertyText.ModelProperty.GroupName);
+                    ForgeTypeId revitGroup = BIMGroupToRevitParameterGroup(modelPropertyWithName.ModelProperty.GroupName);
 
                     //we need to make a builtin or userover nondupe thing via factory
-                    string propertyName = modelPropertyText.ModelProperty.Name;
+                    string propertyName = modelPropertyWithName.ModelProperty.Name;
                     // Two different names are used: the wrapper's Name is looked up in the
                     // built-in map, while the inner property's Name is used for user parameters.
-                    string propertyNameInBuiltInMap = modelPropertyText.Name;
-                    bool foundInMap = _propertyNameToBuiltInParameterMap.TryGetValue(propertyNameInBuiltInMap, out BuiltInParameter ip);
+                    string propertyNameInBuiltInMap = modelPropertyWithName.Name;
+                    bool foundInMap = _propertyNameToBuiltInParameterMap.TryGetValue(propertyNameInBuiltInMap, out BuiltInParameter builtInParameter);
                     FamilyParameter familyParameter = null;
                     if (foundInMap) // search for existing built-in parameter    
                     {
-                        familyParameter = familyMgr.get_Parameter(ip);
+                        familyParameter = familyMgr.get_Parameter(builtInParameter);
                     }
 
                     // A built-in match is always written. A user parameter that already exists
@@ -136,7 +136,7 @@ namespace InventorToRFA.Utils
                     using (RevitTransaction trans = new RevitTransaction(_revitObjectFactory.Document,
                                                                          "Create model properties parameter"))
                     {
-                        var mp = modelPropertyText.ModelProperty;
+                        var mp = modelPropertyWithName.ModelProperty;
 
                         // The case is chosen by the runtime type of the property, and that type
                         // also fixes the data type of any new parameter; unknown types only commit
@@ -208,17 +208,17 @@ namespace InventorToRFA.Utils
                                 familyMgr.Set(familyParameter, dt.Value.ToString("d"));
 
                                 break;
-                            case ModelPropertyDouble D:
+                            case ModelPropertyDouble dbl:
                                 if (familyParameter == null)
                                     familyParameter = _revitObjectFactory.NewFamilyParameter(propertyName,
                                                                                revitGroup,
                                                                                SpecTypeId.Number,
                                                                                false);
                                 
-                                familyMgr.Set(familyParameter, D.Value);
+                                familyMgr.Set(familyParameter, dbl.Value);
                                 break;
-                            case ModelPropertyParameter A:
-                                var param = A.Value;
+                            case ModelPropertyParameter p:
+                                var param = p.Value;
                                 if (familyParameter == null)
                                 {
                                     ForgeTypeId parameterType = FamilyParameterCreator.GetRevitParameterType(param.Units);
@@ -226,7 +226,7 @@ namespace InventorToRFA.Utils
                                                                                revitGroup,
                                                                                parameterType,
                                                                                false);
-                                };
+                                }
                                 // Text parameters receive the expression as it is. Any other
                                 // storage has the expression parsed as a value string with units,
                                 // so the parse must match the parameter's unit type.
@@ -242,7 +242,7 @@ namespace InventorToRFA.Utils
                                 break;
                             default:
                             break;
-                        } // end of switch (modelPropertyText.ModelProperty.Type)
+                        } // end of switch (mp)
 
                         trans.Commit();
                     }
@@ -254,13 +254,13 @@ namespace InventorToRFA.Utils
         }
 
         /// <summary>
-        /// Returns a parameter group, not a category. Both "construction_type" and "identity_data"
-        /// map to Identity Data, and any name not listed, including null, goes to the model
-        /// properties group.
+        /// Returns the parameter group for a property's group name. Both "construction_type" and
+        /// "identity_data" map to Identity Data, and any name not listed, including null, goes to
+        /// the model properties group.
         /// </summary>
-        private static ForgeTypeId BIMCategoryToRevitCategory(string bimCategory)
+        private static ForgeTypeId BIMGroupToRevitParameterGroup(string bimGroupName)
         {
-            switch (bimCategory)
+            switch (bimGroupName)
             {
                 case "construction_type":
                     return GroupTypeId.IdentityData;

@@ -487,9 +487,9 @@ namespace InventorToRFA.Utils
                     {
                         if (!string.IsNullOrEmpty(electricalDefinition.LoadClassification))
                         {
-                            var loadClassfication = _revitObjectFactory.NewElectricalLoadClassification(electricalDefinition.LoadClassification);
+                            var loadClassification = _revitObjectFactory.NewElectricalLoadClassification(electricalDefinition.LoadClassification);
                             var loadClassificationParam = revitElectricalConnector.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.RBS_ELEC_LOAD_CLASSIFICATION_PARAM);
-                            loadClassificationParam.Set(loadClassfication.Id);
+                            loadClassificationParam.Set(loadClassification.Id);
                         }
 
                         var hasMotorParam = revitElectricalConnector.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.RBS_ELEC_HAS_MOTOR);

@@ -26,9 +26,9 @@ namespace InventorToRFA.Utils
                 family_param = _revitObjectFactory.NewFamilyParameter(param.Name, GroupTypeId.Geometry, rtype, false);
                 _revitElementManager.RegisterFamilyParameter(param.Id, family_param);
             }
-            catch (Autodesk.Revit.Exceptions.ApplicationException eV)
+            catch (Autodesk.Revit.Exceptions.ApplicationException e)
             {
-                throw new FamilyParameterCreatorException("FamilyParameterCreator.Create", eV, ErrorDefinitions.ErrorCode.WarningCreatorParamTypeNotSupported);
+                throw new FamilyParameterCreatorException("FamilyParameterCreator.Create", e, ErrorDefinitions.ErrorCode.WarningCreatorParamTypeNotSupported);
             }
 
             try

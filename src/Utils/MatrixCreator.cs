@@ -29,9 +29,9 @@ namespace InventorToRFA.Utils
                 matrix_converted.Origin = _revitObjectFactory.NewXYZ(origin.X, origin.Y, origin.Z);
                 return matrix_converted;
             }
-            catch (ApplicationException eV)
+            catch (ApplicationException e)
             {
-                throw new MatrixCreatorException("MatrixCreator.Create Revit API failed", eV);
+                throw new MatrixCreatorException("MatrixCreator.Create Revit API failed", e);
             }
         }
     }
